@@ -35,7 +35,11 @@ public class MenuUI : MonoBehaviour {
 
 	void Start()
 	{
-		Application.Quit ();
+		gold = transform.Find ("gold").GetComponent<Text> ();
+		store = transform.Find ("storePanel").gameObject;
+		updateLife ();
+		textLife.text = getLife ().ToString ();
+		gold.text = getGold ().ToString ();
 	}
 	/// <summary>
 	/// Dispatch is by the clicked object's name; any name not listed here is treated as a store
