@@ -74,13 +74,13 @@ public class AirPlane_Base : MonoBehaviour {
     }
 
     /// <summary>
-    /// Death fires on reaching zero or below; further hits after that can call OnDeath again.
+    /// Death fires once, on the hit that takes currentLife from above zero to zero or below.
     /// </summary>
     public virtual void OnBeDamage(int damage)
     {
         currentLife -= damage;
 
-        if (currentLife <= 0) {
+        if (currentLife <= 0 && currentLife + damage > 0) {
             OnDeath();
         }
     }
