@@ -7,9 +7,8 @@ public class CubeMove : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
         Vector2 value2 = JoystickManager.GetJointValue(controlJoysticName);//获取向量
-        // The stick reports x mirrored, so it is negated; stick y drives world-facing z, for
-        // movement on the ground plane.
-        Vector3 vec3 = new Vector3(-value2.x,0,value2.y)*moveSpeed*Time.deltaTime;
+        // Stick y drives world-facing z, for movement on the ground plane.
+        Vector3 vec3 = new Vector3(value2.x,0,value2.y)*moveSpeed*Time.deltaTime;
         transform.Translate(vec3);
 
     }

@@ -102,8 +102,9 @@ public class MyJoystick : MonoBehaviour,IDragHandler ,IEndDragHandler{
     private void UpdateVirtualAxes(Vector3 value)//刷新摇杆方向向量
     {
         var delta = (m_StartPos - value);
-        // y is negated here, so with delta as start minus position both axes come out with
-        // opposite signs to the drag. Dragging 100 px right on a range of 200 gives x = -0.5.
+        // Both axes are negated, so they come out with the drag's signs. Dragging 100 px right on
+        // a range of 200 gives x = 0.5.
+        delta.x = -delta.x;
         delta.y = -delta.y;
         delta /= movementRange;
         if (m_UseX)

@@ -27,9 +27,7 @@ public class PlayerControl : AirPlane_Base
     private void Update()
     {
 
-        // The joystick x is subtracted while its y is added, so the sign conventions of the two
-        // sources differ.
-        float speed_H = Input.GetAxis("Horizontal")- JoystickManager.GetJointValue("1").x;
+        float speed_H = Input.GetAxis("Horizontal")+ JoystickManager.GetJointValue("1").x;
         float speed_V = Input.GetAxis("Vertical")+JoystickManager.GetJointValue("1").y;
         Move(speed_H * speed * Time.deltaTime, speed_V * speed * Time.deltaTime);
 

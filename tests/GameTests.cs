@@ -169,6 +169,7 @@ public class GameTests : Play
         Load("TestScene");
         var stick = Find("stick");
         Engine.Drag(stick, new Vector2(250, 150));
+        Assert.Equal(0.5f, JoystickManager.GetJointValue("move").x);
         Frames(10);
         Assert.Equal(new[] { 0.5f, 0f }, new[] { At("cube").x, At("cube").z }, new Close());
         Engine.PointerUp(stick, new Vector2(250, 150));
@@ -234,7 +235,7 @@ public class GameTests : Play
         taken.isAutioHide = false;
         Assert.Contains("登记摇杆出错", Log(() => Frames(1)));
         Engine.Drag(Find("stick"), new Vector2(250, 150));
-        Assert.Equal(-0.5f, JoystickManager.GetJointValue("move").x);
+        Assert.Equal(0.5f, JoystickManager.GetJointValue("move").x);
         Assert.Contains("按钮名称不能为空", Log(() => ButtonInputMgr.RegistButton("", null)));
         Assert.Contains("没有对应名称的按钮", Log(() => Assert.False(ButtonInputMgr.GetButtonDown("nope"))));
     }
