@@ -5,7 +5,7 @@ using UnityEngine.EventSystems;
 /// Catches presses across the panel so an auto-hiding stick appears where the touch lands.
 /// </summary>
 [RequireComponent(typeof(RectTransform))]
-public class Panel_Joystick : MonoBehaviour ,IPointerDownHandler,IDragHandler ,IEndDragHandler{
+public class Panel_Joystick : MonoBehaviour ,IPointerDownHandler,IPointerUpHandler,IDragHandler ,IEndDragHandler{
 
     private MyJoystick myJoystick ;
 
@@ -24,6 +24,15 @@ public class Panel_Joystick : MonoBehaviour ,IPointerDownHandler,IDragHandler ,I
             
             myJoystick.ShowJoint();
             
+        }
+    }
+
+    // A tap that never drags gets no end-drag, so the stick is hidden on release too.
+    public void OnPointerUp(PointerEventData eventData)
+    {
+        if (myJoystick.isAutioHide)
+        {
+            myJoystick.HideJoint();
         }
     }
 
