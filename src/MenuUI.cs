@@ -95,7 +95,6 @@ public class MenuUI : MonoBehaviour {
             buyIdx = int.Parse(str);
         }
         
-		string x="00"+buyIdx;
 		Debug.Log ("~~~~~~~buy:"+buyIdx);
         doBuySuc();
     }
