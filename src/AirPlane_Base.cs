@@ -65,7 +65,7 @@ public class AirPlane_Base : MonoBehaviour {
     {
         foreach (Transform spawnPoint in bulletSpawnPoint)
         {
-            Transform obj = Instantiate(bullet, spawnPoint.position, spawnPoint.rotation) as Transform;
+            Transform obj = Instantiate(bullet, spawnPoint.position, spawnPoint.rotation);
             obj.GetComponent<Rigidbody2D>().velocity = spawnPoint.up * bulletSpeed;
 
             Destroy(obj.gameObject,2f);
@@ -87,7 +87,7 @@ public class AirPlane_Base : MonoBehaviour {
 
     public virtual void OnDeath()
     {
-        Transform exploreScale = Instantiate(explore, thisTransform.position, thisTransform.rotation) as Transform;
+        Transform exploreScale = Instantiate(explore, thisTransform.position, thisTransform.rotation);
 
         Destroy(exploreScale.gameObject, 2f);
 

@@ -33,7 +33,7 @@ public class Boom : MonoBehaviour {
     /// </summary>
     void OnDestroy()
     {
-        Transform exploreScale = Instantiate(expare, this.transform.position, this.transform.rotation) as Transform;
+        Transform exploreScale = Instantiate(expare, this.transform.position, this.transform.rotation);
 
         Destroy(exploreScale.gameObject, 2f);//爆炸效果
         

@@ -19,7 +19,7 @@ public class PlayerControl : AirPlane_Base
         // The vertical limit is tighter than the base 7 units.
         max_V = 5;
 
-        GameManager.Instance.OnShowLIfeValue((float)currentLife / (float)AllLife);
+        GameManager.Instance.OnShowLIfeValue((float)currentLife / AllLife);
     }
 
 
@@ -72,7 +72,7 @@ public class PlayerControl : AirPlane_Base
     {
         base.OnBeDamage(damage);
 
-        GameManager.Instance.OnShowLIfeValue((float)currentLife/(float)AllLife);
+        GameManager.Instance.OnShowLIfeValue((float)currentLife/AllLife);
 
     }
 
@@ -85,7 +85,7 @@ public class PlayerControl : AirPlane_Base
 
     public void ShootBoom()
     {
-      Transform obj=  Instantiate(boom, this.transform.position, this.transform.rotation) as Transform;
+      Transform obj=  Instantiate(boom, this.transform.position, this.transform.rotation);
         obj.GetComponent<Rigidbody2D>().velocity = this.transform.up * 10;
     }
 
