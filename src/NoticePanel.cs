@@ -41,29 +41,29 @@ public class NoticePanel : MonoBehaviour {
     {
         yield return new WaitForSeconds(3);
 
-        int bla = 255;
-        Color col = new Color(0, 0, 0, bla / 255f);
+        int alpha = 255;
+        Color col = new Color(0, 0, 0, alpha / 255f);
 
 
 
-        Color colText = new Color(1, 1, 1, bla / 255f);
+        Color colText = new Color(1, 1, 1, alpha / 255f);
 
         // Alpha drops 3/255 per frame, so the fade lasts 85 frames.
-        while (bla > 0)
+        while (alpha > 0)
         {
-            col.a = bla / 255f;
+            col.a = alpha / 255f;
             image_Panel.color = col;
 
             foreach (Text te in text_Notices)
             {
-                colText.a = bla / 255f;
+                colText.a = alpha / 255f;
                 te.color = colText;
             }
 
 
             yield return new WaitForEndOfFrame();
 
-            bla -= 3;
+            alpha -= 3;
 
 
         }
