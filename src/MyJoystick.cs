@@ -35,7 +35,7 @@ public class MyJoystick : MonoBehaviour,IDragHandler ,IEndDragHandler{
 
        
         // Axis flags must be set before any drag reads them.
-        SetUseX();
+        SetUseAxes();
 
         JoystickManager.RegistJoystick(joystickName, this);//登记自己
         m_StartPos = transform.position;//记录自己的初始位置
@@ -58,7 +58,7 @@ public class MyJoystick : MonoBehaviour,IDragHandler ,IEndDragHandler{
     /// <summary>
     /// 根据方向刷新 摇杆
     /// </summary>
-    private void SetUseX()//根据方向刷新 摇杆
+    private void SetUseAxes()//根据方向刷新 摇杆
     {
 
         switch (axisOption)
