@@ -87,9 +87,9 @@ public class AirPlane_Base : MonoBehaviour {
 
     public virtual void OnDeath()
     {
-        Transform exploreScale = Instantiate(explore, thisTransform.position, thisTransform.rotation);
+        Transform explosion = Instantiate(explore, thisTransform.position, thisTransform.rotation);
 
-        Destroy(exploreScale.gameObject, 2f);
+        Destroy(explosion.gameObject, 2f);
 
         Destroy(this.gameObject);
     }

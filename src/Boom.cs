@@ -21,9 +21,9 @@ public class Boom : MonoBehaviour {
         Destroy(this.gameObject, moveTime);//运行一段时间 爆炸
     }
 
-    private void OnCollisionEnter2D(Collision2D collider)
+    private void OnCollisionEnter2D(Collision2D collision)
     {
-        if (collider.gameObject.layer == LayerMask.NameToLayer("Anemy"))
+        if (collision.gameObject.layer == LayerMask.NameToLayer("Anemy"))
             Destroy(this.gameObject);//撞到后爆炸
     }
 
@@ -33,9 +33,9 @@ public class Boom : MonoBehaviour {
     /// </summary>
     void OnDestroy()
     {
-        Transform exploreScale = Instantiate(expare, this.transform.position, this.transform.rotation);
+        Transform explosion = Instantiate(expare, this.transform.position, this.transform.rotation);
 
-        Destroy(exploreScale.gameObject, 2f);//爆炸效果
+        Destroy(explosion.gameObject, 2f);//爆炸效果
         
         Collider2D []cols=Physics2D.OverlapCircleAll(this.transform.position,4,mask);//四米内的敌人        
 
